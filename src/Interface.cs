@@ -28,6 +28,7 @@ public class Interface : MonoBehaviour {
 			GameObject.Find("heart"+i.ToString()).guiTexture.enabled = false;
 		}
 		SECONDS = Global.TIME_FOR_LEVEL;
+		lasttime = (int)Time.time;
 		Pause = new Button(GameObject.Find("pause"),GameObject.Find("pause_pressed"),
 			new Vector2(0.1f,0.1f),new Vector2(0.12f,0.2f));
 		Finish = new Button(GameObject.Find("finish"),GameObject.Find("finish_pressed"),
