@@ -55,7 +55,7 @@ public class Menu : MonoBehaviour
             GameObject.Find(((State)s).ToString()).transform.position = new Vector3(s == (int)screen ? 0 : 1, 0, 0);
     }
 
-    void FixedUpdate()
+    void Update()
     {
         if (Current == State.Start)
         {

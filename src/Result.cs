@@ -34,8 +34,9 @@ public class Result : MonoBehaviour
             // Level 20 is the last level of a chapter, so winning it also opens the next chapter.
             if (Global.LEVEL_CURRENT == 20)
             {
-                Global.CHAPTER_CURRENT += 1;
-                Global.CHAPTER_OPEN(Global.CHAPTER_CURRENT);
+                Global.CHAPTER_OPEN(Global.CHAPTER_CURRENT + 1);
+                // Chapter 5 is the last, so its level 20 has no next level to load.
+                Next.isNotLocked = Global.CHAPTER_CURRENT < 5;
             }
 
         }
@@ -51,20 +52,29 @@ public class Result : MonoBehaviour
         GameObject.Find("LAYOUT").transform.position = new Vector3(1, 0, 0);
     }
 
+    // Escape is down for one frame only, which may have no FixedUpdate, so it is read here.
+    void Update()
+    {
+        if (GameObject.Find("LAYOUT").transform.position.x <= 0.0f && Input.GetKeyDown(KeyCode.Escape))
+            Application.LoadLevel("MENU");
+    }
+
     void FixedUpdate()
     {
         if (GameObject.Find("LAYOUT").transform.position.x > 0.0f)
             GameObject.Find("LAYOUT").transform.position += new Vector3(-0.05f, 0, 0);
         else
         {
-            if (Menu.isClicked() || Input.GetKeyDown(KeyCode.Escape))
+            if (Menu.isClicked())
                 Application.LoadLevel("MENU");
             if (Next.isClicked())
             {
-                // After level 20 the number wraps to 1, matching the chapter advance made in
-                // Start.
+                // After level 20 the number wraps to 1 in the next chapter, which Start opened.
                 if (Global.LEVEL_CURRENT == 20)
+                {
                     Global.LEVEL_CURRENT = 0;
+                    Global.CHAPTER_CURRENT += 1;
+                }
 
                 Global.LEVEL_CURRENT += 1;
                 Application.LoadLevel("preload");

@@ -25,10 +25,10 @@ public class decor : MonoBehaviour
             if (other.gameObject.tag == "decor")
             {
                 // Of two overlapping decorations, the one with the smaller x scale is removed; on
-                // equal scale the other one is destroyed.
+                // equal scale, the one with the lower instance id.
                 if (other.gameObject.transform.localScale.x > gameObject.transform.localScale.x)
                     Destroy(gameObject);
-                else
+                else if (other.gameObject.transform.localScale.x < gameObject.transform.localScale.x || other.gameObject.GetInstanceID() < gameObject.GetInstanceID())
                     Destroy(other.gameObject);
             }
 

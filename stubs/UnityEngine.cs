@@ -11,6 +11,9 @@ namespace UnityEngine;
 
 public class Object {
 	internal bool destroyed;
+	static int made;
+	readonly int id = ++made;
+	public int GetInstanceID () => id;
 	public virtual string name { get; set; }
 
 	// As in Unity, an object is false when it is null or destroyed.

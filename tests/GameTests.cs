@@ -268,7 +268,7 @@ public class GameTests {
 		LOAD("RESULT");
 		HOLD(KeyCode.Escape, 1);
 		Assert.Equal("RESULT", Application.loadedLevelName);
-		Assert.Equal(2, Global.CHAPTER_CURRENT);
+		Assert.Equal(1, Global.CHAPTER_CURRENT);
 		Assert.True(Global.CHAPTER_OPENED(2));
 		RUN(20);
 		CLICK(0.75f, 0.5f);
@@ -289,6 +289,14 @@ public class GameTests {
 		RUN(20);
 		HOLD(KeyCode.Escape, 1);
 		Assert.Equal("MENU", Application.loadedLevelName);
+
+		Global.CHAPTER_CURRENT = 5;
+		Global.LEVEL_CURRENT = 20;
+		Global.PERLS = 20;
+		LOAD("RESULT");
+		RUN(20);
+		CLICK(0.75f, 0.5f);
+		Assert.Equal("RESULT", Application.loadedLevelName);
 	}
 
 	[Fact]
