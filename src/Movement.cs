@@ -31,10 +31,10 @@ public class Movement : MonoBehaviour
         {
             // обработка КЛАВИШ
             if (Input.GetKey(KeyCode.A))
-                Player.transform.Rotate(new Vector3(0, 1, 0), -2);
+                Player.transform.Rotate(Vector3.up, -2);
             else
                 if (Input.GetKey(KeyCode.D))
-                    Player.transform.Rotate(new Vector3(0, 1, 0), 2);
+                    Player.transform.Rotate(Vector3.up, 2);
 
             // обработка ТАЧСКРИН
             if (Input.touches.Length > 0)
@@ -42,12 +42,12 @@ public class Movement : MonoBehaviour
                 // Integer division: on a 1000-pixel screen the left zone is x < 333 and the right
                 // zone is x > 666; the middle third slows the player.
                 if (Input.touches[0].position.x < (Screen.width) / 3) //левая треть экрана
-                    Player.transform.Rotate(new Vector3(0, 1, 0), -2);
+                    Player.transform.Rotate(Vector3.up, -2);
             }
             if (Input.touches.Length > 0)
             {
                 if (Input.touches[0].position.x > (Screen.width) * 2 / 3) //правая треть экрана
-                    Player.transform.Rotate(new Vector3(0, 1, 0), 2);
+                    Player.transform.Rotate(Vector3.up, 2);
             }
 
             // ускорение игрока
@@ -107,9 +107,9 @@ public class Movement : MonoBehaviour
             for (int i = 0; i < 2200; i += 400)
             {
                 if (invisibleTimer > i && invisibleTimer < i + 200)
-                    Player.transform.GetChild(0).transform.localScale = new Vector3(0, 0, 0);
+                    Player.transform.GetChild(0).transform.localScale = Vector3.zero;
                 if (invisibleTimer > i + 200 && invisibleTimer < i + 400)
-                    Player.transform.GetChild(0).transform.localScale = new Vector3(1, 1, 1);
+                    Player.transform.GetChild(0).transform.localScale = Vector3.one;
             }
 
 
@@ -117,7 +117,7 @@ public class Movement : MonoBehaviour
             // unhittable while the timer restarts from zero.
             if (invisibleTimer > 2200)
             {
-                Player.transform.GetChild(0).transform.localScale = new Vector3(1, 1, 1);
+                Player.transform.GetChild(0).transform.localScale = Vector3.one;
                 if (!isMasked) isVisible = true;
                 invisibleTimer = 0;
             }

@@ -11,6 +11,6 @@ public class PerlBeh : MonoBehaviour {
 	void Update () {
 		// Spins about the local y axis by a random 3.1 to 4.2 degrees per frame, so speed follows
 		// frame rate.
-		transform.Rotate(new Vector3(0.0f, 1.0f, 0.0f), Random.Range(3.1f, 4.2f));
+		transform.Rotate(Vector3.up, Random.Range(3.1f, 4.2f));
 	}
 }
